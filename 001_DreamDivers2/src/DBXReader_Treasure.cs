@@ -1,0 +1,39 @@
+using System;
+using System.IO;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+/// <summary>
+/// Reads up to 1000 treasure rows; a missing file gives an empty array, and the first failed read
+/// ends the list.
+/// </summary>
+public class DBXReader_Treasure
+{
+    public DBXRow_Treasure[] Rows = new DBXRow_Treasure[1000];
+
+    public DBXReader_Treasure(string pFolderPath)
+    {
+        int l_I = 0;
+        try
+        {
+            // The folder argument is not used; the path always comes from the content root.
+            BinaryReader binR = new BinaryReader(File.OpenRead(XNAGame.Inst.Content.RootDirectory + "\\LevelData\\" + "DBX_Treasure.dbx"));
+            int pHeaderSize = (int)binR.ReadInt32();
+            try
+            {
+                while (true)
+                {
+                    Rows[l_I] = new DBXRow_Treasure(binR, pHeaderSize);
+                    l_I++;
+                }
+            }
+            catch
+            { }
+            binR.Close();
+        }
+        catch
+        { }
+        // Trims the array to the rows actually read, which may be none.
+        Array.Resize<DBXRow_Treasure>(ref Rows, l_I);
+    }
+}

@@ -1,0 +1,15 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
+#if IOS || ANDROID
+using BraneTra.External.Services.Ouya;
+#endif
+
+public class DBXWriter_Level {
+	public DBXWriter_Level() {
+	}
+}

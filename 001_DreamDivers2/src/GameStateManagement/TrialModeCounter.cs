@@ -1,0 +1,9 @@
+namespace GameStateManagement
+{
+    /// <summary>
+    /// Holds no state or behaviour.
+    /// </summary>
+    class TrialModeCounter
+    {
+    }
+}
