@@ -5,7 +5,6 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
-using ValreNex;
 
 /// <summary>
 /// Full-screen reward shown when every star in a level is found; A returns to level selection and B

@@ -183,7 +183,7 @@ public class GameLevel
     {
         switch (gpState)
         {
-            case GamePlayState.Sailing:
+            case GamePlayState.IsSailing:
                 HandleInput_Sailing(inputState);
                 break;
             case GamePlayState.IsSwimming:
@@ -265,7 +265,7 @@ public class GameLevel
         // Apparently it is better to have a separate begin and end for each draw function so artefacts on text disappear : https://gamedev.stackexchange.com/questions/78028/monogame-spritefont-textures-are-cut-off
         XNAGame.Inst.sb.Begin(SpriteSortMode.Immediate, BlendState.AlphaBlend);
         // Layer order matters: back seaweed, item layers 1-4, diver, then the rock mask over them.
-        if (gpState != GamePlayState.Sailing) DrawBackAlgue(m_camInfo);
+        if (gpState != GamePlayState.IsSailing) DrawBackAlgue(m_camInfo);
         for (int i = 0; i < levelDescription.level.sectors.Draw1[minX, minY].Count; i++)
         {
             if (levelDescription.level.sectors.Draw1[minX, minY][i].exists)
@@ -295,7 +295,7 @@ public class GameLevel
             }
         }
 
-        if (gpState!=GamePlayState.Sailing) m_nageuse.Draw(m_camInfo.Viewport);
+        if (gpState!=GamePlayState.IsSailing) m_nageuse.Draw(m_camInfo.Viewport);
 
         //Draw mask:
         DrawRocksNew(m_camInfo);

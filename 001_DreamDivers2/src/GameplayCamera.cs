@@ -279,7 +279,7 @@ public class GameplayCamera : ICamera
         //Check if camera is still in diving mode
         if (m_isStillDiving)
         {
-            if (gpState == GamePlayState.IsOnBoat)
+            if (gpState == GamePlayState.IsSailing)
             {
                 res = getCameraInfo_Bateau(ref m_offSet, m_bateau.m_currentPos, m_bateau.m_currentSpeed);
             }

@@ -20,5 +20,6 @@ public enum RotableImageSelection
     CorailBoule = 14,
     AlgueVerte = 15,
     CorailBack = 16,
-    PiquantRouge = 17
+    PiquantRouge = 17,
+    Visage0 = 18
 }

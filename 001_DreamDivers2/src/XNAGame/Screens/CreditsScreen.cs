@@ -1,8 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 
-namespace XNAGame.Screens
-{
     /// <summary>
     /// Shows the credits until the player leaves the screen.
     /// </summary>
@@ -47,4 +45,3 @@ namespace XNAGame.Screens
             ScreenManager.RemoveScreen(this);   
         }
     }
-}

@@ -7,8 +7,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Storage;
 
-namespace XNAGame.Screens
-{
     /// <summary>
     /// This screen runs the actual game logic.
     /// </summary>
@@ -150,4 +148,3 @@ namespace XNAGame.Screens
 
         #endregion
     }
-}

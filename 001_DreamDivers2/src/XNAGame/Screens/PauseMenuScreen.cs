@@ -2,8 +2,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Storage;
 
-namespace XNAGame.Screens
-{
     /// <summary>
     /// The pause menu comes up over the top of the game,
     /// giving the player options to resume or quit.
@@ -71,4 +69,3 @@ namespace XNAGame.Screens
 
     #endregion
     }
-}
