@@ -1,0 +1,7 @@
+/// <summary>
+/// Gives what a camera shows now.
+/// </summary>
+public interface ICamera
+{
+    CameraInfo getCameraInfo();
+}
