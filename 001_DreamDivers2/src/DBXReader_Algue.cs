@@ -12,7 +12,7 @@ public class DBXReader_Algue
 
         try
         {
-            BinaryReader binR = new BinaryReader(File.OpenRead(XNAGame.Inst.Content.RootDirectory + @"\LevelData\" + DBXRow_Algue.FILENAME));
+            BinaryReader binR = new BinaryReader(Microsoft.Xna.Framework.TitleContainer.OpenStream(XNAGame.Inst.Content.RootDirectory + @"\LevelData\" + DBXRow_Algue.FILENAME));
             int nbCol = binR.ReadInt32();
 
             try

@@ -13,7 +13,7 @@ public class DBXReader_Corail {
         int rowCount = 0;
         try {
             // The path is fixed under LevelData, so pFolderPath has no effect.
-            BinaryReader lBinR = new BinaryReader(File.OpenRead(XNAGame.Inst.Content.RootDirectory + "\\LevelData" + "\\" + DBXRow_Corail.FILENAME));
+            BinaryReader lBinR = new BinaryReader(TitleContainer.OpenStream(XNAGame.Inst.Content.RootDirectory + "\\LevelData" + "\\" + DBXRow_Corail.FILENAME));
             int lFileColumnCount = lBinR.ReadInt32();
             try {
                 // Loops until an exception, normally end of stream; a row cut short is not

@@ -16,7 +16,7 @@ public class DBXReader_Level {
 	public DBXReader_Level(string pFolderPath) {
 		int j = 0;
 		try {
-			System.IO.BinaryReader aBinR = new System.IO.BinaryReader(System.IO.File.OpenRead(XNAGame.Inst.Content.RootDirectory + @"\LevelData\DBX_Level.dbx"));
+			System.IO.BinaryReader aBinR = new System.IO.BinaryReader(TitleContainer.OpenStream(XNAGame.Inst.Content.RootDirectory + @"\LevelData\DBX_Level.dbx"));
 			int aC = aBinR.ReadInt32();
 			try {
 				while (true) {

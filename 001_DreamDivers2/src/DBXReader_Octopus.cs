@@ -16,7 +16,7 @@ public class DBXReader_Octopus {
 	public DBXReader_Octopus(string pFolderPath) {
 		int j = 0;
 		try {
-			System.IO.BinaryReader aBinR = new System.IO.BinaryReader(System.IO.File.OpenRead(XNAGame.Inst.Content.RootDirectory + @"\LevelData\DBX_Octopus.dbx"));
+			System.IO.BinaryReader aBinR = new System.IO.BinaryReader(TitleContainer.OpenStream(XNAGame.Inst.Content.RootDirectory + @"\LevelData\DBX_Octopus.dbx"));
 			int aC = aBinR.ReadInt32();
 			try {
 				while (true) {

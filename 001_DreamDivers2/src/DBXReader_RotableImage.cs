@@ -12,7 +12,7 @@ public class DBXReader_RotableImage
 
         try
         {
-            BinaryReader binR = new BinaryReader(File.OpenRead(XNAGame.Inst.Content.RootDirectory+@"\LevelData\" + DBXRow_RotableImage.FILENAME));
+            BinaryReader binR = new BinaryReader(Microsoft.Xna.Framework.TitleContainer.OpenStream(XNAGame.Inst.Content.RootDirectory+@"\LevelData\" + DBXRow_RotableImage.FILENAME));
             int nbCol = binR.ReadInt32();
 
             try

@@ -13,7 +13,7 @@ public class DBXReader_Shark {
         int rowCount = 0;
         try {
             // pFolderPath is ignored; the file always comes from LevelData under the content root.
-            BinaryReader lBinR = new BinaryReader(File.OpenRead(XNAGame.Inst.Content.RootDirectory + "\\LevelData" + "\\" + DBXRow_Shark.FILENAME));
+            BinaryReader lBinR = new BinaryReader(TitleContainer.OpenStream(XNAGame.Inst.Content.RootDirectory + "\\LevelData" + "\\" + DBXRow_Shark.FILENAME));
             int lFileColumnCount = lBinR.ReadInt32();
             try {
                 // Only an exception stops the loop, normally end of file; a partial row is

@@ -14,7 +14,7 @@ public class DBXReader_SmallBubble
         int numRow = 0;
         try
         {
-            var stream = File.OpenRead(XNAGame.Inst.Content.RootDirectory + "\\LevelData\\" + DBXRow_SmallBubble.FILENAME);
+            var stream = Microsoft.Xna.Framework.TitleContainer.OpenStream(XNAGame.Inst.Content.RootDirectory + "\\LevelData\\" + DBXRow_SmallBubble.FILENAME);
             BinaryReader reader = new BinaryReader(stream);
             // The leading column count is read and passed to each row, but rows always read five
             // Int32 fields.

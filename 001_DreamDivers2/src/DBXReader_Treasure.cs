@@ -17,7 +17,7 @@ public class DBXReader_Treasure
         try
         {
             // The folder argument is not used; the path always comes from the content root.
-            BinaryReader binR = new BinaryReader(File.OpenRead(XNAGame.Inst.Content.RootDirectory + "\\LevelData\\" + "DBX_Treasure.dbx"));
+            BinaryReader binR = new BinaryReader(TitleContainer.OpenStream(XNAGame.Inst.Content.RootDirectory + "\\LevelData\\" + "DBX_Treasure.dbx"));
             int pHeaderSize = (int)binR.ReadInt32();
             try
             {

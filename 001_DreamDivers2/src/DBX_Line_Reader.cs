@@ -14,7 +14,7 @@ public class DBXReader_Line {
         int rowCount = 0;
         try {
             // The path comes from the content root, so the pFolderPath argument is never used.
-            BinaryReader lBinR = new BinaryReader(File.OpenRead(XNAGame.Inst.Content.RootDirectory + "\\LevelData" + "\\" + DBXRow_Line.FILENAME));
+            BinaryReader lBinR = new BinaryReader(TitleContainer.OpenStream(XNAGame.Inst.Content.RootDirectory + "\\LevelData" + "\\" + DBXRow_Line.FILENAME));
             int lFileColumnCount = lBinR.ReadInt32();
             try {
                 // Ends only by an exception, normally end of stream; a row cut short is dropped

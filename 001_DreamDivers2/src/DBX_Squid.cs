@@ -20,7 +20,7 @@ public class DBXReader_Squid
         int J = 0;
         try
         {
-            System.IO.BinaryReader fI = new System.IO.BinaryReader(System.IO.File.OpenRead(XNAGame.Inst.Content.RootDirectory + "\\LevelData\\DBX_Squid.dbx"));
+            System.IO.BinaryReader fI = new System.IO.BinaryReader(TitleContainer.OpenStream(XNAGame.Inst.Content.RootDirectory + "\\LevelData\\DBX_Squid.dbx"));
             // Header value that comes before the rows. It is handed to each row as pC.
             int Columns = fI.ReadInt32();
 

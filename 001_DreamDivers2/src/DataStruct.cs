@@ -41,7 +41,7 @@ public class DBXReader_Medusa {
 
         try {
             // Any failure opening the file leaves Rows empty instead of throwing.
-            System.IO.BinaryReader binR = new System.IO.BinaryReader(System.IO.File.OpenRead(XNAGame.Inst.Content.RootDirectory + "\\LevelData\\DBX_Medusa.dbx"));
+            System.IO.BinaryReader binR = new System.IO.BinaryReader(TitleContainer.OpenStream(XNAGame.Inst.Content.RootDirectory + "\\LevelData\\DBX_Medusa.dbx"));
 
             int columnCount = binR.ReadInt32();
 

@@ -13,7 +13,7 @@ namespace DreamDivers_2
 			try
 			{
 				// The folder argument is ignored; the path is always built from the content root.
-				BinaryReader binR = new BinaryReader(File.OpenRead(XNAGame.Inst.Content.RootDirectory + "\\LevelData\\DBX_GameImage.dbx"));
+				BinaryReader binR = new BinaryReader(Microsoft.Xna.Framework.TitleContainer.OpenStream(XNAGame.Inst.Content.RootDirectory + "\\LevelData\\DBX_GameImage.dbx"));
 				int headerC = binR.ReadInt32();
 				try
 				{
