@@ -140,6 +140,7 @@ public class PlayTests
         Play.StartLevel(levelNum, x);
 
         Assert.NotNull(Play.RunUntil<DeathMockScreen>(300));
+        Assert.True(XNAGame.Inst.CurrentLevel.m_nageuse.m_speed > 0.5f, "died of air first");
     }
 
     [Fact]
