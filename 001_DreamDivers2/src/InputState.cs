@@ -110,11 +110,13 @@ public class InputState
     }
 
     /// <summary>
-    /// Down last frame and up now.
+    /// Down last frame and up now. A key that stands in for a button is read as that button alone,
+    /// so that one press does not act twice, once down as the button and once up as the key.
     /// </summary>
     public bool IsKeyReleased(Keys key)
     {
-        return LastKeyboardStates[0].IsKeyDown(key) && CurrentKeyboardStates[0].IsKeyUp(key);
+        return !ButtonKeys.ContainsValue(key) &&
+               LastKeyboardStates[0].IsKeyDown(key) && CurrentKeyboardStates[0].IsKeyUp(key);
     }
 
     public bool IsMenuUp(PlayerIndex? controllingPlayer)

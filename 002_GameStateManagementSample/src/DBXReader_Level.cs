@@ -15,7 +15,7 @@ public class DBXReader_Level
 
         try
         {
-            BinaryReader binR = new BinaryReader(File.OpenRead(XNAGame.Inst.Content.RootDirectory + "\\LevelData\\" + DBXRow_Level.FILENAME));
+            BinaryReader binR = new BinaryReader(TitleContainer.OpenStream(XNAGame.Inst.Content.RootDirectory + "\\LevelData\\" + DBXRow_Level.FILENAME));
 
             int columnCountRead = binR.ReadInt32();
 

@@ -13,7 +13,7 @@ public class DBXReader_Medusa
         int i = 0;
         try
         {
-            BinaryReader br = new BinaryReader(File.OpenRead(XNAGame.Inst.Content.RootDirectory + "\\LevelData\\" + "DBX_Medusa.dbx"));
+            BinaryReader br = new BinaryReader(Microsoft.Xna.Framework.TitleContainer.OpenStream(XNAGame.Inst.Content.RootDirectory + "\\LevelData\\" + "DBX_Medusa.dbx"));
             int expectedColumnCount = br.ReadInt32();
             try
             {

@@ -23,7 +23,7 @@ public class DBXReader_SmallBubble
 
             // The path is built from the content root directory, not from the constructor
             // argument.
-            BinaryReader binR = new BinaryReader(File.OpenRead(XNAGame.Inst.Content.RootDirectory +  "\\LevelData\\DBX_SmallBubble.dbx"));
+            BinaryReader binR = new BinaryReader(Microsoft.Xna.Framework.TitleContainer.OpenStream(XNAGame.Inst.Content.RootDirectory +  "\\LevelData\\DBX_SmallBubble.dbx"));
             int columnCount = binR.ReadInt32();
 
             try

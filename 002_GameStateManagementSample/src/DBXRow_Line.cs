@@ -15,7 +15,7 @@ public class DBXReader_Line
 
         try
         {
-            BinaryReader binR = new BinaryReader(File.OpenRead(XNAGame.Inst.Content.RootDirectory + "\\LevelData\\" + DBXRow_Line.FILENAME));
+            BinaryReader binR = new BinaryReader(TitleContainer.OpenStream(XNAGame.Inst.Content.RootDirectory + "\\LevelData\\" + DBXRow_Line.FILENAME));
 
             int columnCountRead = binR.ReadInt32();
 

@@ -15,7 +15,7 @@ public class DBXReader_Mine
 
         try
         {
-            BinaryReader binR = new BinaryReader(File.OpenRead(XNAGame.Inst.Content.RootDirectory + "\\LevelData\\" + DBXRow_Mine.FILENAME));
+            BinaryReader binR = new BinaryReader(TitleContainer.OpenStream(XNAGame.Inst.Content.RootDirectory + "\\LevelData\\" + DBXRow_Mine.FILENAME));
 
             int columnCountRead = binR.ReadInt32();
 

@@ -14,7 +14,7 @@ public class DBXReader_Corail
         int count = 0;
         try
         {
-            var r = new BinaryReader(File.OpenRead(XNAGame.Inst.Content.RootDirectory + "\\LevelData\\DBX_Corail.dbx"));
+            var r = new BinaryReader(TitleContainer.OpenStream(XNAGame.Inst.Content.RootDirectory + "\\LevelData\\DBX_Corail.dbx"));
             int c = r.ReadInt32();
             try
             {

@@ -14,7 +14,7 @@ public class DBXReader_Starfish
         int count = 0;
         try
         {
-            var r = new BinaryReader(File.OpenRead(XNAGame.Inst.Content.RootDirectory + "\\LevelData\\DBX_Starfish.dbx"));
+            var r = new BinaryReader(TitleContainer.OpenStream(XNAGame.Inst.Content.RootDirectory + "\\LevelData\\DBX_Starfish.dbx"));
             // The column count is read once and passed to every row; row parsing does not use it.
             int c = r.ReadInt32();
             try

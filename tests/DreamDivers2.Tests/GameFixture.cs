@@ -1,13 +1,13 @@
 using System;
 using System.IO;
 using System.Linq;
-using BraneTra;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
 /// <summary>
-/// One game for all the tests: XNAGame.Inst under Xvfb, started by RunOneFrame, with its saves in
+/// Shared by the tests of both games, whose csproj name the namespaces they need. One game for all
+/// the tests: XNAGame.Inst under Xvfb, started by RunOneFrame, with its saves in
 /// a temporary HOME.
 /// </summary>
 public class GameFixture
@@ -80,14 +80,14 @@ internal static class Play
     }
 
     /// <summary>
-    /// Starts a level as the dive screen does, with the diver dropped at x.
+    /// Starts a level as the dive screen does, with the diver dropped at x at the given speed.
     /// </summary>
-    public static GameplayScreen StartLevel(int levelNum, float x)
+    public static GameplayScreen StartLevel(int levelNum, float x, float speed)
     {
         ToMainMenu();
         GameplayScreen gameplay = new GameplayScreen(PlayerIndex.One, levelNum);
         Screens.AddScreen(gameplay, PlayerIndex.One);
-        gameplay.StartGame(x, 11);
+        gameplay.StartGame(x, speed);
         return gameplay;
     }
 }

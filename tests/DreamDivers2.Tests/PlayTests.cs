@@ -80,7 +80,7 @@ public class PlayTests
     [Fact]
     public void SwimmingSteersWithTheArrowsAndBubblesGiveAir()
     {
-        GameplayScreen gameplay = Play.StartLevel(0, 700);
+        GameplayScreen gameplay = Play.StartLevel(0, 700, 11);
         Nageuse diver = XNAGame.Inst.CurrentLevel.m_nageuse;
         float air = diver.m_speed;
         for (int i = 0; i < 60; i++)
@@ -99,7 +99,7 @@ public class PlayTests
     [Fact]
     public void TheTutorialStarIsFoundAndSaved()
     {
-        Play.StartLevel(0, 700);
+        Play.StartLevel(0, 700, 11);
 
         StarFoundScreen found = Play.RunUntil<StarFoundScreen>(200);
 
@@ -137,7 +137,7 @@ public class PlayTests
     [InlineData(7, 2600)]   // deadly line
     public void DangersKill(int levelNum, float x)
     {
-        Play.StartLevel(levelNum, x);
+        Play.StartLevel(levelNum, x, 11);
 
         Assert.NotNull(Play.RunUntil<DeathMockScreen>(300));
         Assert.True(XNAGame.Inst.CurrentLevel.m_nageuse.m_speed > 0.5f, "died of air first");
@@ -146,7 +146,7 @@ public class PlayTests
     [Fact]
     public void WithoutAirTheDiverDiesAndMayRetry()
     {
-        GameplayScreen gameplay = Play.StartLevel(6, 2100);
+        GameplayScreen gameplay = Play.StartLevel(6, 2100, 11);
         gameplay.StartGame(2100, 1);
         DeathMockScreen mock = Play.RunUntil<DeathMockScreen>(300);
         Assert.NotNull(mock);
@@ -163,7 +163,7 @@ public class PlayTests
     [Fact]
     public void PauseResumesRestartsHelpsAndQuits()
     {
-        GameplayScreen gameplay = Play.StartLevel(0, 1900);
+        GameplayScreen gameplay = Play.StartLevel(0, 1900, 11);
         gameplay.HandleInput(Play.Press(Keys.Space));
         PauseMenuScreen pause = Assert.IsType<PauseMenuScreen>(Play.Top);
         Assert.Equal(4, pause.MenuEntries.Count);
@@ -184,7 +184,7 @@ public class PlayTests
         pause.HandleInput(Play.Press(Keys.Enter));
         Assert.IsType<DeathMockScreen>(Play.Top);
 
-        gameplay = Play.StartLevel(0, 1900);
+        gameplay = Play.StartLevel(0, 1900, 11);
         gameplay.HandleInput(Play.Press(Keys.Space));
         pause = (PauseMenuScreen)Play.Top;
         pause.selectedEntry = 3;
@@ -195,7 +195,7 @@ public class PlayTests
     [Fact]
     public void TheTrialOffersToBuyOnLevelSixAfterThreeHundredFrames()
     {
-        GameplayScreen gameplay = Play.StartLevel(6, 2100);
+        GameplayScreen gameplay = Play.StartLevel(6, 2100, 11);
         for (int i = 0; i < 301 && Play.Top == gameplay; i++)
             gameplay.HandleInput(new InputState());
         BuyScreen buy = Assert.IsType<BuyScreen>(Play.Top);

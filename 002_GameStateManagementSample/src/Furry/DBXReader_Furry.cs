@@ -19,7 +19,7 @@ namespace Furry
             {
                 // Create an instance of StreamReader to read from a file.
                 // The using statement also closes the StreamReader.
-                using (System.IO.BinaryReader sr = new System.IO.BinaryReader(System.IO.File.OpenRead(XNAGame.Inst.Content.RootDirectory + "\\LevelData\\DBX_Furry.dbx")))
+                using (System.IO.BinaryReader sr = new System.IO.BinaryReader(TitleContainer.OpenStream(XNAGame.Inst.Content.RootDirectory + "\\LevelData\\DBX_Furry.dbx")))
                 {
                     int columnCount = sr.ReadInt32();
 

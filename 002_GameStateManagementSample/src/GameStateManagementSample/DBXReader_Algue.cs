@@ -19,7 +19,7 @@ namespace GameStateManagementSample
             int i = 0;
             try
             {
-                BinaryReader binR = new BinaryReader(File.OpenRead(XNAGame.Inst.Content.RootDirectory + "\\LevelData\\DBX_Algue.dbx"));
+                BinaryReader binR = new BinaryReader(TitleContainer.OpenStream(XNAGame.Inst.Content.RootDirectory + "\\LevelData\\DBX_Algue.dbx"));
                 int columnCount = binR.ReadInt32();
                 try
                 {

@@ -20,7 +20,7 @@ namespace GameStateManagementSample
             int i = 0;
             try
             {
-                BinaryReader binR = new BinaryReader(File.OpenRead(XNAGame.Inst.Content.RootDirectory + "\\LevelData\\DBX_Bubble.dbx"));
+                BinaryReader binR = new BinaryReader(TitleContainer.OpenStream(XNAGame.Inst.Content.RootDirectory + "\\LevelData\\DBX_Bubble.dbx"));
                 int columnCount = binR.ReadInt32();
                 try
                 {
