@@ -1,17 +1,14 @@
-using System;
-using System.IO;
-using Microsoft.Xna.Framework.Storage;
 using Xunit;
 
+/// <summary>
+/// Shared by the tests of both games: the fixture's intro has opened the storage container.
+/// </summary>
+[Collection("Game")]
 public class SavedDataTests
 {
     [Fact]
     public void FoundTreasureIsSavedAndLoadedBack()
     {
-        Environment.SetEnvironmentVariable("HOME", Directory.CreateTempSubdirectory().FullName);
-        StorageDevice device = StorageDevice.EndShowSelector(StorageDevice.BeginShowSelector(null, null));
-        XNAGame.Inst.StorageContainer = device.EndOpenContainer(device.BeginOpenContainer("Dream Divers 2", null, null));
-
         new GameSavedData().FindTreasure(6, 2);
 
         GameSavedData loaded = new GameSavedData();
