@@ -93,16 +93,16 @@ public class InputState
     }
 
     /// <summary>
-    /// The pad's left stick, up as +Y; when it is still, the arrow keys as a unit vector.
+    /// The pad's left stick, up as +Y; when it is still, the keys that stand in for its four
+    /// directions, as a unit vector.
     /// </summary>
     public Vector2 LeftThumbstick(PlayerIndex playerIndex)
     {
         Vector2 stick = CurrentGamePadStates[(int)playerIndex].ThumbSticks.Left;
-        if (stick == Vector2.Zero && playerIndex == PlayerIndex.One)
+        if (stick == Vector2.Zero)
         {
-            KeyboardState keys = CurrentKeyboardStates[(int)playerIndex];
-            stick = new Vector2((keys.IsKeyDown(Keys.Right) ? 1 : 0) - (keys.IsKeyDown(Keys.Left) ? 1 : 0),
-                                (keys.IsKeyDown(Keys.Up) ? 1 : 0) - (keys.IsKeyDown(Keys.Down) ? 1 : 0));
+            stick = new Vector2((IsButtonDown(Buttons.LeftThumbstickRight, playerIndex) ? 1 : 0) - (IsButtonDown(Buttons.LeftThumbstickLeft, playerIndex) ? 1 : 0),
+                                (IsButtonDown(Buttons.LeftThumbstickUp, playerIndex) ? 1 : 0) - (IsButtonDown(Buttons.LeftThumbstickDown, playerIndex) ? 1 : 0));
             if (stick != Vector2.Zero)
                 stick.Normalize();
         }
