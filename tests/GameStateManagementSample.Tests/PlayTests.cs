@@ -64,6 +64,23 @@ public class PlayTests
     }
 
     [Fact]
+    public void SwimmingUpStopsUnderTheTopOfTheLevelUntilTheAirRunsOut()
+    {
+        GameplayScreen gameplay = Play.StartLevel(4, 1200, 16);
+        Nageuse diver = XNAGame.Inst.CurrentLevel.m_nageuse;
+        Play.Frames(60);
+
+        for (int i = 0; i < 600 && !(Play.Top is DeathScreen); i++)
+        {
+            gameplay.HandleInput(Play.Press(Keys.Up));
+            XNAGame.Inst.RunOneFrame();
+            Assert.True(diver.Pos.Y > -300f, "above the top at " + diver.Pos.Y);
+        }
+
+        Assert.IsType<DeathScreen>(Play.Top);
+    }
+
+    [Fact]
     public void AStarIsFoundSavedAndTheLevelMayBeRetried()
     {
         Play.StartLevel(4, 700, 16);
