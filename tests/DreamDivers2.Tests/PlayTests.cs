@@ -146,8 +146,7 @@ public class PlayTests
     [Fact]
     public void WithoutAirTheDiverDiesAndMayRetry()
     {
-        GameplayScreen gameplay = Play.StartLevel(6, 2100, 11);
-        gameplay.StartGame(2100, 1);
+        Play.StartLevel(6, 2100, 1);
         DeathMockScreen mock = Play.RunUntil<DeathMockScreen>(300);
         Assert.NotNull(mock);
 

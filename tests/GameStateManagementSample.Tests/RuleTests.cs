@@ -24,7 +24,9 @@ public class RuleTests
 
         Assert.Equal(14, levels.Count);
         Assert.Equal(new[] { 0, 3, 7, 45 }, new[] { levels[4].TreasureReq, levels[5].TreasureReq, levels[6].TreasureReq, levels[13].TreasureReq });
-        Assert.Equal(3, levels[4].treasures.Length == 5 && levels[4].treasures[2] != null && levels[4].treasures[3] == null ? 3 : -1);
+        Assert.Equal(5, levels[4].treasures.Length);
+        Assert.NotNull(levels[4].treasures[2]);
+        Assert.Null(levels[4].treasures[3]);
     }
 
     [Fact]
