@@ -28,7 +28,7 @@ public class GameItem_Corail : GameItem
         this.canDraw8 = false;
         this.canDraw9 = false;
         this.canDraw10 = false;
-        this.canCollide = false;
+        this.canCollide = true;
     }
 
     /// <summary>
@@ -44,6 +44,7 @@ public class GameItem_Corail : GameItem
         GameItem_Corail res = new GameItem_Corail(row);
         res.tag = row.giTag;
         res.points.AddRange(row.points);
+        res.giCorail = XNAGame.Inst.GameData.tilesets["char"]["corail"];
         // The first point places the coral; with no points it stays at the origin.
         if (res.points.Count > 0) {
             res.pos.X = res.points[0].point.X;

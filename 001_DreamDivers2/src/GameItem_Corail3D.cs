@@ -57,8 +57,8 @@ public class GameItem_Corail3D : GameItem
     {
         m_row = row;
 
-        // Decided from the editor flag before layer 5 is randomly thinned below.
-        this.canCollide = !m_row.drawLayer5;
+        // Only layer 4 can be hit, so it alone decides whether the coral collides.
+        this.canCollide = m_row.drawLayer4;
         // Each requested layer keeps its coral only with some chance; this writes back into the
         // shared row, so a later Load of the same row sees the thinned flags.
         if (m_row.drawLayer1)

@@ -135,6 +135,7 @@ public class PlayTests
     [InlineData(7, 1900)]   // octopus
     [InlineData(7, 2200)]   // starfish
     [InlineData(7, 2600)]   // deadly line
+    [InlineData(6, 3100)]   // coral
     public void DangersKill(int levelNum, float x)
     {
         Play.StartLevel(levelNum, x, 11);
