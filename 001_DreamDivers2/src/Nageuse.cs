@@ -280,11 +280,11 @@ public class Nageuse
         if (controlStick.X == 0 && controlStick.Y == 0)
         {
             noStickInput = true;
-            // With no stick input the diver keeps her last heading. If m_lastMove is zero,
-            // Normalize yields NaN, and both != 0 tests are true for NaN, so the NaN reaches
-            // stickMove; it is not caught by the else branch.
+            // With no stick input the diver keeps her last heading. A zero last move is not
+            // normalized, since that gives NaN; it goes to the else branch and she stays put.
             controlStick = new Vector2(m_lastMove.X, m_lastMove.Y);
-            controlStick.Normalize();
+            if (controlStick != Vector2.Zero)
+                controlStick.Normalize();
         }
 
         Vector2 stickMove = new Vector2(0, 0);
@@ -323,9 +323,9 @@ public class Nageuse
 
         Vector2 move = new Vector2(MoveInput.X + stickMove.X, MoveInput.Y + stickMove.Y);
 
-        // The test uses the base cap, but scaling uses the current, possibly boosted, cap. With a
-        // boosted cap a move of 15 is rescaled to at most 18, never above it.
-        if (move.Length() > MAX_USABLE_SPEED)
+        // A move longer than the current, possibly boosted, cap is cut down to it. With a boosted
+        // cap of 18 a move of 15 stays 15, and a move of 20 becomes 18.
+        if (move.Length() > m_currentMaxUsableSpeed)
         {
             move = Vector2.Multiply(move, m_currentMaxUsableSpeed / move.Length());
         }

@@ -126,6 +126,23 @@ public class PlayTests
         Assert.DoesNotContain(selection, Play.Screens.GetScreens());
     }
 
+    [Fact]
+    public void AStillDiverAtTheSurfaceStaysPutAndABoostRaisesOnlyTheCap()
+    {
+        GameplayScreen gameplay = Play.StartLevel(0, 700, 11);
+        Nageuse diver = XNAGame.Inst.CurrentLevel.m_nageuse;
+        for (int i = 0; i < 60; i++)
+            gameplay.HandleInput(Play.Press(Keys.Up));
+        gameplay.HandleInput(new InputState());
+        Assert.Equal(new Vector2(700, 20), diver.Pos);
+
+        diver.m_speed = 40;
+        diver.IncreaseSpeed(7, true);
+        diver.m_lastMove = new Vector2(12, 0);
+        gameplay.HandleInput(Play.Press(Keys.Right));
+        Assert.Equal(12.5f, diver.m_lastMove.X, 3);
+    }
+
     [Theory]
     [InlineData(5, 1900)]   // medusa
     [InlineData(5, 2200)]   // mine
