@@ -1,4 +1,5 @@
 using System.IO;
+using DreamDivers_2;
 using Xunit;
 
 [Collection("Game")]
@@ -28,6 +29,27 @@ public class RuleTests
         Assert.Equal(DBGame.levelCount, levels.Count);
         Assert.Equal(new[] { 0, 5, 10, 15, 9999 }, new[] { levels[5].TreasureReq, levels[6].TreasureReq, levels[7].TreasureReq, levels[8].TreasureReq, levels[9].TreasureReq });
         Assert.Equal(4f, levels[5].Width);
+        Assert.Equal(5, levels[6].Clone().TreasureReq);
+    }
+
+    [Fact]
+    public void ImageRowsFromTheWriterAreReadBackWhole()
+    {
+        string folder = Directory.CreateTempSubdirectory().FullName;
+        DBXWriter_GameImage writer = new DBXWriter_GameImage(folder);
+        writer.WriteLine("corail.png", "char", 1, 2, 3, 4, 64, 32);
+        writer.WriteLine("mine.png", "char", 5, 6, 7, 8, 16, 16);
+        writer.Save();
+
+        using (BinaryReader reader = new BinaryReader(File.OpenRead(Path.Combine(folder, DBXRow_GameImage.FILENAME))))
+        {
+            reader.ReadInt32();
+            DBXRow_GameImage first = new DBXRow_GameImage(reader, 0);
+            DBXRow_GameImage second = new DBXRow_GameImage(reader, 0);
+            Assert.Equal(new[] { 64, 32 }, new[] { first.width, first.height });
+            Assert.Equal("mine.png", second.imageName);
+        }
+        Assert.Equal("piquantRouge", RotableImageSelectionHelper.getImageName(RotableImageSelection.PiquantRouge));
     }
 
     [Fact]

@@ -13,14 +13,13 @@ namespace DreamDivers_2
 		}
 		public void Save()
 		{
-			m_binW.Flush();
+			m_binW.Close();
 		}
 
 		/// <summary>
-		/// Writes six fields per row, but the reader also expects width and height, so files from
-		/// this writer do not line up with DBXRow_GameImage.
+		/// Writes the eight fields per row that DBXRow_GameImage reads, width and height last.
 		/// </summary>
-		public void WriteLine(string imageName, string tileSetName, int xOnTileset, int yOnTileset, int xRotCenter, int yRotCenter)
+		public void WriteLine(string imageName, string tileSetName, int xOnTileset, int yOnTileset, int xRotCenter, int yRotCenter, int width, int height)
 		{
 			m_binW.Write(imageName);
 			m_binW.Write(tileSetName);
@@ -28,6 +27,8 @@ namespace DreamDivers_2
 			m_binW.Write(yOnTileset);
 			m_binW.Write(xRotCenter);
 			m_binW.Write(yRotCenter);
+			m_binW.Write(width);
+			m_binW.Write(height);
 
 		}
 	}

@@ -82,6 +82,9 @@ namespace DreamDivers_2
 				items.AddRange(gi.Clone());
 			}
 			Level ret = new Level(levelNumber, items, Width, Depth, DiveStartX, DivePreviewY, DiverX);
+			ret.TreasureReq = TreasureReq;
+			ret.texName_GirlDiving = texName_GirlDiving;
+			ret.texName_GirlStarFound = texName_GirlStarFound;
 			foreach (GameItem_Line line in lines)
 			{
 				ret.lines.AddRange((GameItem_Line[])(object)line.Clone());

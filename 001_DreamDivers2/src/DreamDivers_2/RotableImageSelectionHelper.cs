@@ -37,8 +37,7 @@ namespace DreamDivers_2
 				return "algueVerte";
 			if (ris == RotableImageSelection.CorailBack)
 				return "CorailBack";
-			// This test repeats the one above, so this branch is never reached.
-			if (ris == RotableImageSelection.CorailBack)
+			if (ris == RotableImageSelection.PiquantRouge)
 				return "piquantRouge";
 			return "";
 		}
