@@ -205,24 +205,24 @@ public class GameItem_AlgueVerte : GameItem
         pos4.X = points[0].point.X;
         pos4.Y = points[0].point.Y;
 
-        // With a single point, m_rotRad stays 0 and pos5-pos0 stay at (0,0).
+        // With a single point, m_rotRad stays 0, so pos5-pos0 line up along X from pos1.
         if( points.Count >= 2 )
         {
             m_rotRad = MathH.DistanceToRadiant( points[1].point.X - points[0].point.X, points[1].point.Y - points[0].point.Y );
-
-            pos5.X = pos1.X + dPos5 * (float)Math.Cos( m_rotRad );
-            pos5.Y = pos1.Y + dPos5 * (float)Math.Sin( m_rotRad );
-            pos6.X = pos1.X + dPos6 * (float)Math.Cos( m_rotRad );
-            pos6.Y = pos1.Y + dPos6 * (float)Math.Sin( m_rotRad );
-            pos7.X = pos1.X + dPos7 * (float)Math.Cos( m_rotRad );
-            pos7.Y = pos1.Y + dPos7 * (float)Math.Sin( m_rotRad );
-            pos8.X = pos1.X + dPos8 * (float)Math.Cos( m_rotRad );
-            pos8.Y = pos1.Y + dPos8 * (float)Math.Sin( m_rotRad );
-            pos9.X = pos1.X + dPos9 * (float)Math.Cos( m_rotRad );
-            pos9.Y = pos1.Y + dPos9 * (float)Math.Sin( m_rotRad );
-            pos0.X = pos1.X + dPos0 * (float)Math.Cos( m_rotRad );
-            pos0.Y = pos1.Y + dPos0 * (float)Math.Sin( m_rotRad );
         }
+
+        pos5.X = pos1.X + dPos5 * (float)Math.Cos( m_rotRad );
+        pos5.Y = pos1.Y + dPos5 * (float)Math.Sin( m_rotRad );
+        pos6.X = pos1.X + dPos6 * (float)Math.Cos( m_rotRad );
+        pos6.Y = pos1.Y + dPos6 * (float)Math.Sin( m_rotRad );
+        pos7.X = pos1.X + dPos7 * (float)Math.Cos( m_rotRad );
+        pos7.Y = pos1.Y + dPos7 * (float)Math.Sin( m_rotRad );
+        pos8.X = pos1.X + dPos8 * (float)Math.Cos( m_rotRad );
+        pos8.Y = pos1.Y + dPos8 * (float)Math.Sin( m_rotRad );
+        pos9.X = pos1.X + dPos9 * (float)Math.Cos( m_rotRad );
+        pos9.Y = pos1.Y + dPos9 * (float)Math.Sin( m_rotRad );
+        pos0.X = pos1.X + dPos0 * (float)Math.Cos( m_rotRad );
+        pos0.Y = pos1.Y + dPos0 * (float)Math.Sin( m_rotRad );
 
         // Each value lies in -0.5..0.49 and is reused across one layer's brightness, depth, scale
         // and tilt, so they vary together. Example: rand 0.2 in layer 1 gives a = 0.22, f = 0.206,

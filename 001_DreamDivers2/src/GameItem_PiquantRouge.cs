@@ -138,31 +138,31 @@ public class GameItem_PiquantRouge : GameItem
         pos4.Y = points[0].point.Y;
 
 
-        // With a single point, m_rotRad stays 0 and pos5 to pos0 stay at the zero vector.
+        // With a single point, m_rotRad stays 0, so pos5 to pos0 line up along X from pos1.
         if (points.Count >= 2)
         {
             // Direction from the first point to the second. For example, at m_rotRad 0, pos7 lands
             // 120 units left of pos1.
             m_rotRad = MathH.DistanceToRadiant(points[1].point.X - points[0].point.X, points[1].point.Y - points[0].point.Y);
-
-            pos5.X = pos1.X + dPos5 * (float)System.Math.Cos(m_rotRad);
-            pos5.Y = pos1.Y + dPos5 * (float)System.Math.Sin(m_rotRad);
-
-            pos6.X = pos1.X + dPos6 * (float)System.Math.Cos(m_rotRad);
-            pos6.Y = pos1.Y + dPos6 * (float)System.Math.Sin(m_rotRad);
-
-            pos7.X = pos1.X + dPos7 * (float)System.Math.Cos(m_rotRad);
-            pos7.Y = pos1.Y + dPos7 * (float)System.Math.Sin(m_rotRad);
-
-            pos8.X = pos1.X + dPos8 * (float)System.Math.Cos(m_rotRad);
-            pos8.Y = pos1.Y + dPos8 * (float)System.Math.Sin(m_rotRad);
-
-            pos9.X = pos1.X + dPos9 * (float)System.Math.Cos(m_rotRad);
-            pos9.Y = pos1.Y + dPos9 * (float)System.Math.Sin(m_rotRad);
-
-            pos0.X = pos1.X + dPos0 * (float)System.Math.Cos(m_rotRad);
-            pos0.Y = pos1.Y + dPos0 * (float)System.Math.Sin(m_rotRad);
         }
+
+        pos5.X = pos1.X + dPos5 * (float)System.Math.Cos(m_rotRad);
+        pos5.Y = pos1.Y + dPos5 * (float)System.Math.Sin(m_rotRad);
+
+        pos6.X = pos1.X + dPos6 * (float)System.Math.Cos(m_rotRad);
+        pos6.Y = pos1.Y + dPos6 * (float)System.Math.Sin(m_rotRad);
+
+        pos7.X = pos1.X + dPos7 * (float)System.Math.Cos(m_rotRad);
+        pos7.Y = pos1.Y + dPos7 * (float)System.Math.Sin(m_rotRad);
+
+        pos8.X = pos1.X + dPos8 * (float)System.Math.Cos(m_rotRad);
+        pos8.Y = pos1.Y + dPos8 * (float)System.Math.Sin(m_rotRad);
+
+        pos9.X = pos1.X + dPos9 * (float)System.Math.Cos(m_rotRad);
+        pos9.Y = pos1.Y + dPos9 * (float)System.Math.Sin(m_rotRad);
+
+        pos0.X = pos1.X + dPos0 * (float)System.Math.Cos(m_rotRad);
+        pos0.Y = pos1.Y + dPos0 * (float)System.Math.Sin(m_rotRad);
 
         // One random value per layer in steps of 0.01, starting at -0.5. The same value jitters
         // that layer's brightness, parallax, scale and rotation together, so the variations are

@@ -50,13 +50,12 @@ public class GameItem_RotableImage : GameItem
 
         inst.points.AddRange( row.points );
 
-        // A failed tileset lookup is swallowed, leaving giRotableImage null; Draw5 would then
-        // throw when it reads srcRect.
+        // A failed tileset lookup leaves no image to draw, so the row gives no item.
         try
         {
         inst.giRotableImage = XNAGame.Inst.GameData.tilesets["char"][ RotableImageSelectionHelper.getImageName( (RotableImageSelection)row.rotableImageSelection ) ];
         }
-        catch{}
+        catch{ return new GameItem[0]; }
 
         // Load assumes the row has at least one point; an empty point list throws here.
         inst.pos.X = inst.points[0].point.X;

@@ -66,6 +66,7 @@ public class GameItem_Squid : GameItem
 
         pGameItem.tag = row.giTag;
         pGameItem.points.AddRange(row.points);
+        pGameItem.m_pos = new Vector2(pGameItem.points[0].point.X, pGameItem.points[0].point.Y);
 
         pGameItem.m_paths = new Vector2[pGameItem.points.Count];
         for (int i = 1; i < pGameItem.points.Count; ++i)

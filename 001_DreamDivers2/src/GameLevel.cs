@@ -303,10 +303,11 @@ public class GameLevel
 
         //Overwrite the rocks layer to create the girl if we are above the beach.
         if (m_camInfo.Viewport.Y < 200) {
-            // The negative height takes the strip above the water line from the bottom of the
-            // 720-high girl image, drawn over the rocks.
+            // The strip above the water line, -Viewport.Y high, comes from the bottom of the
+            // 720-high girl image, drawn over the rocks; below the water line there is none.
             Rectangle srcRect = new Rectangle(0, 720 + m_camInfo.Viewport.Y, 1280, -m_camInfo.Viewport.Y);
-            XNAGame.Inst.sb.Draw(texGirlDiving, new Vector2(0, 0), srcRect, Color.White, 0, new Vector2(0, 0), 1f, SpriteEffects.None, 0);
+            if (m_camInfo.Viewport.Y < 0)
+                XNAGame.Inst.sb.Draw(texGirlDiving, new Vector2(0, 0), srcRect, Color.White, 0, new Vector2(0, 0), 1f, SpriteEffects.None, 0);
 
             m_overSea.Draw(this.m_camInfo, true, true, true, true);
         }

@@ -231,7 +231,7 @@ class IntroScreen : GameScreen
                 XNAGame.Inst.GameData.SavedData = new GameSavedData();
                 XNAGame.Inst.GameData.SavedData.Load();
 
-                this.ScreenManager.AddScreen(new MainMenuScreen(), ControllingPlayer );
+                this.ScreenManager.AddScreen(new MainMenuScreen(), controllingPlayer );
                 this.ScreenManager.RemoveScreen(this);
             }
         }

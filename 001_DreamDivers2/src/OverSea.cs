@@ -124,7 +124,7 @@ public class OverSea
 
         // Example: tile width 200, scale 0.8 gives voyage 160; a camera X of 500 plus a small wave
         // offset wraps to at most 160 pixels left of the screen edge.
-        float x = -((xOff - (xAmp / 2) + camInfo.Viewport.X) % voyage);
+        float x = -(((xOff - (xAmp / 2) + camInfo.Viewport.X) % voyage + voyage) % voyage);
 
         // On calcule la pente compte tenu du scaling de la vaugue
         center = (camInfo.center.Y * f) - (camInfo.center.Y);
