@@ -56,15 +56,14 @@ public class DBXWriter_GameImage
 
     public void Save()
     {
-        // Flush only; the writer and file stay open.
-        m_binW.Flush();
+        // Closing flushes the writer and releases the file.
+        m_binW.Close();
     }
 
     /// <summary>
-    /// Writes six fields, but DBXRow_GameImage reads eight, including width and height, so a file
-    /// written here does not line up with the reader.
+    /// Writes the eight fields that DBXRow_GameImage reads, width and height last.
     /// </summary>
-    public void WriteLine(string imageName, string tileSetName, int xOnTileset, int yOnTileset, int xRotCenter, int yRotCenter)
+    public void WriteLine(string imageName, string tileSetName, int xOnTileset, int yOnTileset, int xRotCenter, int yRotCenter, int width, int height)
     {
         m_binW.Write(imageName);
         m_binW.Write(tileSetName);
@@ -72,6 +71,8 @@ public class DBXWriter_GameImage
         m_binW.Write(yOnTileset);
         m_binW.Write(xRotCenter);
         m_binW.Write(yRotCenter);
+        m_binW.Write(width);
+        m_binW.Write(height);
     }
 }
 public struct DBXRow_GameImage
