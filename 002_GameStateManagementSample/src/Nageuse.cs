@@ -284,7 +284,7 @@ public class Nageuse
 
         // Vecteur de mouvement
         Vector2 nextMove = new Vector2(vectorNextMove_fromPrevious.X + directionVector.X, vectorNextMove_fromPrevious.Y + directionVector.Y);
-        if (nextMove.Length() > MAX_USABLE_SPEED)
+        if (nextMove.Length() > m_currentMaxUsableSpeed)
         {
             nextMove = Vector2.Multiply(nextMove, m_currentMaxUsableSpeed / nextMove.Length());
         }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -61,6 +62,60 @@ public class PlayTests
             gameplay.HandleInput(Play.Press(Keys.Left));
 
         Assert.True(diver.Pos.X < 1200f);
+    }
+
+    [Fact]
+    public void ABoostRaisesOnlyTheCapOfAMove()
+    {
+        GameplayScreen gameplay = Play.StartLevel(4, 1200, 16);
+        Nageuse diver = XNAGame.Inst.CurrentLevel.m_nageuse;
+        diver.m_speed = 40;
+        diver.IncreaseSpeed(6, true);
+        diver.m_lastMove = new Vector2(17, 0);
+
+        gameplay.HandleInput(Play.Press(Keys.Right));
+
+        Assert.Equal(17.5f, diver.m_lastMove.X, 3);
+    }
+
+    /// <summary>
+    /// An item with two small circles, the second on the diver's last foot, which asks to be
+    /// removed when the foot touches it.
+    /// </summary>
+    class FootProbe : GameItem
+    {
+        public int touches;
+        public override GameItemType ItemType() { return GameItemType.Mine; }
+        public override GameItem[] Clone() { return null; }
+        public override void HandleNageuseCollision(CollisionManager collisionManager) { }
+        public override void registerForCollision(CollisionManager collisionManager)
+        {
+            collisionManager.AddGICercleCol(new Cercle(Vector2.Zero, 1));
+            collisionManager.AddGICercleCol(new Cercle(XNAGame.Inst.CurrentLevel.m_nageuse.CerclePieds4().pos, 1));
+        }
+        public override void HandleNageusePiedsCollision(CollisionManager collisionManager)
+        {
+            touches++;
+            collisionManager.FlagForRemoval();
+        }
+        public override void Update() { }
+        public override void Draw(CameraInfo cameraInfo) { }
+    }
+
+    [Fact]
+    public void AnItemAtTheLastFootIsTouchedAndOnlyItIsRemoved()
+    {
+        GameplayScreen gameplay = Play.StartLevel(4, 1200, 16);
+        List<GameItem> items = XNAGame.Inst.CurrentLevel.levelDescription.level.gameItems;
+        FootProbe probe = new FootProbe();
+        items.Insert(0, probe);
+        int count = items.Count;
+
+        gameplay.HandleInput(new InputState());
+
+        Assert.Equal(1, probe.touches);
+        Assert.Equal(count - 1, items.Count);
+        Assert.DoesNotContain(probe, items);
     }
 
     [Fact]

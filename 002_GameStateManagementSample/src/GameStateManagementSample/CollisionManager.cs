@@ -49,9 +49,9 @@ namespace GameStateManagementSample
             Cercle cerclePrincipal = XNAGame.Inst.CurrentLevel.m_nageuse.Cercle();
             Cercle cerclePrincipalMains = XNAGame.Inst.CurrentLevel.m_nageuse.CercleMains();
             Cercle cerclePrincipalPieds1 = XNAGame.Inst.CurrentLevel.m_nageuse.CerclePieds1();
-            Cercle cerclePrincipalPieds2 = XNAGame.Inst.CurrentLevel.m_nageuse.CerclePieds1();
-            Cercle cerclePrincipalPieds3 = XNAGame.Inst.CurrentLevel.m_nageuse.CerclePieds1();
-            Cercle cerclePrincipalPieds4 = XNAGame.Inst.CurrentLevel.m_nageuse.CerclePieds1();
+            Cercle cerclePrincipalPieds2 = XNAGame.Inst.CurrentLevel.m_nageuse.CerclePieds2();
+            Cercle cerclePrincipalPieds3 = XNAGame.Inst.CurrentLevel.m_nageuse.CerclePieds3();
+            Cercle cerclePrincipalPieds4 = XNAGame.Inst.CurrentLevel.m_nageuse.CerclePieds4();
 
             m_currentGIIdx = 0;
             while (m_currentGIIdx < m_cerclesColsCount)
@@ -98,12 +98,12 @@ namespace GameStateManagementSample
         }
 
         /// <summary>
-        /// Only valid while a collision handler runs, since it flags the item under the current
-        /// circle.
+        /// Only valid while a collision handler runs, since it flags the item that registered the
+        /// current circle.
         /// </summary>
         public void FlagForRemoval()
         {
-            m_flaggedForRemoval[m_flaggedForRemovalCount] = m_currentGIIdx;
+            m_flaggedForRemoval[m_flaggedForRemovalCount] = m_cerclesCols[m_currentGIIdx].parentGIIndex;
             m_flaggedForRemovalCount++;
         }
     }
