@@ -27,6 +27,7 @@ public class RuleTests
         Assert.Equal(5, levels[4].treasures.Length);
         Assert.NotNull(levels[4].treasures[2]);
         Assert.Null(levels[4].treasures[3]);
+        Assert.Equal(7, levels[6].Clone().TreasureReq);
     }
 
     [Fact]

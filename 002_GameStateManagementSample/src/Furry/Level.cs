@@ -117,6 +117,9 @@ namespace Furry
                 gameItems.AddRange(gi.Clone());
             }
             Level retVal = new Level(levelNumber, gameItems, this.Width, this.Depth, this.DiveStartX, this.DivePreviewY);
+            retVal.TreasureReq = this.TreasureReq;
+            retVal.texName_GirlDiving = this.texName_GirlDiving;
+            retVal.texName_GirlStarFound = this.texName_GirlStarFound;
             foreach (GameItem_Line gil in this.lines)
             {
                 // The cast expects each line's Clone to return a GameItem_Line array.
