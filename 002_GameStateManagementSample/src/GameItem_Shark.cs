@@ -72,9 +72,9 @@ public class GameItem_Shark : GameItem
         GameItem_Shark gs = new GameItem_Shark(row);
         gs.tag = row.giTag;
         gs.points.AddRange(row.points);
-        // Appends points from index pointCount-1 down to 1 after the originals, so the route runs
+        // Appends points from index pointCount-2 down to 1 after the originals, so the route runs
         // back toward the start before looping.
-        for (int i = row.pointCount - 1; i >= 1; i--)
+        for (int i = row.pointCount - 2; i >= 1; i--)
         {
             gs.points.Add(gs.points[i]);
         }

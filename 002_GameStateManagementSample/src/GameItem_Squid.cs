@@ -49,6 +49,7 @@ public class GameItem_Squid : GameItem
         gi.tag = row.giTag;
 
         gi.points.AddRange(row.points);
+        gi.m_pos = new Vector2(gi.points[0].point.X, gi.points[0].point.Y);
 
         // One segment per point: entry i runs from point i to point i+1, and the last entry wraps
         // back from the final point to the first. Points (0,0),(100,0),(100,50) give

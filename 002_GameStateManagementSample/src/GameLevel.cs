@@ -207,8 +207,8 @@ public class GameLevel
 
                     for (int y = m_camInfo.Viewport.Y / CELL_SIZE; y < m_camInfo.Viewport.Bottom / CELL_SIZE; y++)
                     {
-                        // Bounds skip cells outside the grid; the upper test excludes index 127.
-                        if ( x >= 0 && y >= 0 && x < 127 && y < 127)
+                        // Bounds skip cells outside the 128-cell grid.
+                        if ( x >= 0 && y >= 0 && x < 128 && y < 128)
                             XNAGame.Inst.GameData.SavedData.exploredMinimap[levelDescription.level.levelNumber, x, y] = true;
                     }
 

@@ -201,7 +201,7 @@ class IntroScreen : GameScreen
                 XNAGame.Inst.GameData.SavedData = new GameSavedData();
                 XNAGame.Inst.GameData.SavedData.Load();
 
-                ScreenManager.AddScreen(new MainMenuScreen(), ControllingPlayer);
+                ScreenManager.AddScreen(new MainMenuScreen(), controllingPlayer);
 
                 ScreenManager.RemoveScreen(this);
             }

@@ -164,6 +164,9 @@ namespace GameStateManagementSample
 
         public override void UnloadContent()
         {
+            SafeDisposeTex(m_texLeftSideGirl);
+            SafeDisposeTex(m_texSelectedGirl);
+            SafeDisposeTex(m_texRightSideGirl);
         }
 
         #endregion
