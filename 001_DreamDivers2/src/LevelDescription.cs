@@ -28,23 +28,19 @@ public class LevelDescription
             y = 0;
         }
 
-        int tatti2 = 0;
-        int tatti = (int)(y - tatti2);
         // A one-pixel-wide column of the water texture, starting at row 1 + y.
-        Rectangle rectangle02 = new Rectangle(1, ((1 + tatti)), 1, 720);
-
-        Vector2 xnaDestVector02 = new Vector2(MathH.clamp(0, -44444444, 0), offsetY);
+        Rectangle sourceColumn = new Rectangle(1, 1 + (int)y, 1, 720);
 
         // Stretches that column across the 1280 screen width.
-        Vector2 scaleVector02 = new Vector2(1280f, 1);
+        Vector2 scale = new Vector2(1280f, 1);
 
         XNAGame.Inst.sb.Draw(XNAGame.Inst.GameData.texWater,
-            xnaDestVector02,
-            rectangle02,
+            new Vector2(0, offsetY),
+            sourceColumn,
             new Color(.66f, .66f, .66f, 1f),
             0f,
             new Vector2(0, 0),
-            scaleVector02,
+            scale,
             SpriteEffects.None,
             0);
     }

@@ -59,13 +59,13 @@ namespace DreamDivers_2
 		/// </summary>
 		public void initTreasureArray()
 		{
-			int yipi = 0;
+			int treasureCount = 0;
 			foreach (GameItem gi in this.gameItems)
 			{
 				if (gi is GameItem_Treasure)
 				{
-					treasures[yipi] = (GameItem_Treasure)gi;
-					yipi++;
+					treasures[treasureCount] = (GameItem_Treasure)gi;
+					treasureCount++;
 				}
 			}
 		}

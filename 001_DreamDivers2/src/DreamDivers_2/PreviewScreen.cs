@@ -68,9 +68,9 @@ namespace DreamDivers_2
 			else
 			{
 				// Value only fills the out parameter, which is not read.
-				PlayerIndex yolo = PlayerIndex.Four;
+				PlayerIndex throwawayPlayerIndex = PlayerIndex.Four;
 				
-				if (input.IsNewButtonPress(Buttons.A, ControllingPlayer, out yolo))
+				if (input.IsNewButtonPress(Buttons.A, ControllingPlayer, out throwawayPlayerIndex))
 				{
 					m_camera.GoFast();
 				}
