@@ -206,7 +206,7 @@ public class DiveScreen : GameScreen
             // update vibration again.
             GamePad.SetVibration(m_controllingPlayer, 0f, 0f);
 
-            XNAGame.Inst.CurrentLevel.m_nageuse.SetForStart(RetStartX - 140, RetSpeed);
+            XNAGame.Inst.CurrentLevel.m_nageuse.SetForStart(RetStartX - POS_MIN_X, RetSpeed);
             // Removed at once, skipping the 0.5 s transition off.
             XNAGame.Inst.screenManager.RemoveScreen(this);
         }

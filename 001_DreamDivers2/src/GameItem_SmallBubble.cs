@@ -82,7 +82,7 @@ public class GameItem_SmallBubble : GameItem {
         {
             exists = false;
             float speedUp = 2.7f;
-            float speedToGetUpWithCurrentSpeed = (float)Math.Sqrt((float)11 / MathH.clamp(XNAGame.Inst.CurrentLevel.m_nageuse.m_speed, 0.5F, 11F));
+            float speedToGetUpWithCurrentSpeed = (float)Math.Sqrt(11f / MathH.clamp(XNAGame.Inst.CurrentLevel.m_nageuse.m_speed, 0.5F, 11F));
             XNAGame.Inst.CurrentLevel.m_nageuse.IncreaseSpeed(speedUp * speedToGetUpWithCurrentSpeed, false);
             XNAGame.Inst.PlaySound("smallBubble");
             float flipRight = 1f;

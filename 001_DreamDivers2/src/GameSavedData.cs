@@ -118,7 +118,7 @@ public class GameSavedData
 		int nbTres = 0;
 		for (int levelNum = 0; levelNum < 5; levelNum++)
 		{
-			for (int iTre = 0; iTre < 5; iTre++)
+			for (int iTre = 0; iTre < TREASURE_COUNT; iTre++)
 			{
 				if (foundTreasures[levelNum, iTre] == true)
 				{
@@ -134,7 +134,7 @@ public class GameSavedData
 		int nbTres = 0;
 		for (int levelNum = 5; levelNum < LEVEL_COUNT; levelNum++)
 		{
-			for (int iTre = 0; iTre < 5; iTre++)
+			for (int iTre = 0; iTre < TREASURE_COUNT; iTre++)
 			{
 				if (foundTreasures[levelNum, iTre] == true)
 				{
@@ -148,7 +148,7 @@ public class GameSavedData
 	public int LevelFoundTreasureCount(int levelNum)
 	{
 		int nbTres = 0;
-		for (int iTre = 0; iTre < 5; iTre++)
+		for (int iTre = 0; iTre < TREASURE_COUNT; iTre++)
 		{
 			if (foundTreasures[levelNum, iTre] == true)
 			{

@@ -87,7 +87,7 @@ namespace DreamDivers_2
 			ret.texName_GirlStarFound = texName_GirlStarFound;
 			foreach (GameItem_Line line in lines)
 			{
-				ret.lines.AddRange((GameItem_Line[])(object)line.Clone());
+				ret.lines.AddRange((GameItem_Line[])line.Clone());
 			}
 			ret.initTreasureArray();
 
