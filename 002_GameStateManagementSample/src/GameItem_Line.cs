@@ -148,11 +148,11 @@ public class GameItem_Line : GameItem
         for (int i = m_paths.Length - 1; i >= 0; i--)
         {
             // Each point's tag picks its border tile and must be in 0 to 19.
-            int boder = points[i].tag;
+            int border = points[i].tag;
             // Tiles step by width minus 16 so neighbours overlap by 16 pixels; a tile 16 wide or
             // narrower never advances and this loop would not end.
-            float griW = giBorders[boder].srcRect.Width - 16;
-            float griH = giBorders[boder].srcRect.Height;
+            float griW = giBorders[border].srcRect.Width - 16;
+            float griH = giBorders[border].srcRect.Height;
             float rot = MathH.DistanceToRadiant(m_paths[i].X, m_paths[i].Y);
 
             float m_pos = 0;
@@ -164,14 +164,14 @@ public class GameItem_Line : GameItem
                 {
                     // The last tile is cut to the length left plus the rotation centre offset, so
                     // it does not run past the segment end.
-                    float finishRestW = PathLength - m_pos + (int)(giBorders[boder].rotCenter.X + 0);
+                    float finishRestW = PathLength - m_pos + (int)(giBorders[border].rotCenter.X + 0);
 
                     Vector2 posT = new Vector2(m_linePoints[i].X - cameraInfo.Viewport.X, m_linePoints[i].Y - cameraInfo.Viewport.Y);
 
-                    Rectangle srcRect = new Rectangle(giBorders[boder].srcRect.Left, giBorders[boder].srcRect.Top, Math.Min((int)finishRestW, giBorders[boder].srcRect.Width), giBorders[boder].srcRect.Height);
+                    Rectangle srcRect = new Rectangle(giBorders[border].srcRect.Left, giBorders[border].srcRect.Top, Math.Min((int)finishRestW, giBorders[border].srcRect.Width), giBorders[border].srcRect.Height);
 
                     XNAGame.Inst.sb.Draw(XNAGame.Inst.GameData.mainTex, posT, srcRect, Color.White,
-                              rot, giBorders[boder].rotCenter, 1f, SpriteEffects.None, 0);
+                              rot, giBorders[border].rotCenter, 1f, SpriteEffects.None, 0);
                 }
                 else
                 {
@@ -181,8 +181,8 @@ public class GameItem_Line : GameItem
                     Vector2 posT = new Vector2(m_linePoints[i].X + (-cameraInfo.Viewport.X + rest * (float)Math.Cos(rot)),
                                               m_linePoints[i].Y + (-cameraInfo.Viewport.Y + rest * (float)Math.Sin(rot)));
 
-                    XNAGame.Inst.sb.Draw(XNAGame.Inst.GameData.mainTex, posT, giBorders[boder].srcRect, Color.White,
-                                      rot, giBorders[boder].rotCenter, 1f, SpriteEffects.None, 0);
+                    XNAGame.Inst.sb.Draw(XNAGame.Inst.GameData.mainTex, posT, giBorders[border].srcRect, Color.White,
+                                      rot, giBorders[border].rotCenter, 1f, SpriteEffects.None, 0);
                 }
                 m_pos += griW;
             }

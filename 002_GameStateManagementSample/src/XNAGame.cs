@@ -248,7 +248,7 @@ public class XNAGame : Game
     public PlayerIndex? ControllingPlayer;
 
 
-#region Trusses
+#region Vibration and current level
 
     public float VibrationLeft = 0.0f;
     public float VibrationRight = 0.0f;

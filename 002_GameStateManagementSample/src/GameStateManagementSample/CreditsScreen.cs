@@ -21,14 +21,14 @@ namespace GameStateManagementSample
             : base("")
         {
             // Create our menu entries.
-            MenuEntry eazer = new MenuEntry(null, null);
+            MenuEntry retMenuEntry = new MenuEntry(null, null);
 
             // The one entry carries no text; selecting it closes the credits screen.
-            eazer.Selected +=
+            retMenuEntry.Selected +=
                    new EventHandler<PlayerIndexEventArgs>(retMenuEntrySelected);
 
             
-            MenuEntries.Add(eazer);
+            MenuEntries.Add(retMenuEntry);
         }
 
         /// <summary>
