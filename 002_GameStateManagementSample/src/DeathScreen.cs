@@ -104,7 +104,7 @@ public class DeathScreen : GameScreen
         if (IsCoveredByNonPopUp() == false)
         {
             XNAGame.Inst.sb.Begin(SpriteSortMode.Immediate, BlendState.AlphaBlend);
-            XNAGame.Inst.sb.Draw(XNAGame.Inst.GameData.texDeathMenu, new Vector2(0, 0), new Rectangle(0, 0, 1280, 720), Color.White);
+            XNAGame.Inst.sb.Draw(XNAGame.Inst.GameData.texDeathMenu, new Vector2(0, 0), new Rectangle(0, 0, Globals.ScrResX, Globals.ScrResY), Color.White);
             XNAGame.Inst.sb.Draw(m_texMinimap, new Rectangle(MINIMAP_X, MINIMAP_Y, 512, 512), Color.White);
             //afficher les trésors possedes
             for (int i = 0; i < 5; i++)

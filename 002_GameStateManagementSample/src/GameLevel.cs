@@ -180,8 +180,8 @@ public class GameLevel
 
         // Sector lookup offsets by one, so position (1300, 100) selects sector (2, 1); only items
         // in the diver's sector update.
-        int xAdj = 1 + (int)m_nageuse.Pos.X / 1280;
-        int yAdj = 1 + (int)m_nageuse.Pos.Y / 720;
+        int xAdj = 1 + (int)m_nageuse.Pos.X / Globals.ScrResX;
+        int yAdj = 1 + (int)m_nageuse.Pos.Y / Globals.ScrResY;
 
         foreach (GameItem gameItem in levelDescription.level.m_sectors[xAdj, yAdj])
         {
@@ -231,8 +231,8 @@ public class GameLevel
         {
             // Drawing picks the sector from the viewport centre while HandleInput uses the diver
             // position; the two can differ near sector edges.
-            int xAdj = 1 + m_camInfo.Viewport.Center.X / 1280;
-            int yAdj = 1 + m_camInfo.Viewport.Center.Y / 720;
+            int xAdj = 1 + m_camInfo.Viewport.Center.X / Globals.ScrResX;
+            int yAdj = 1 + m_camInfo.Viewport.Center.Y / Globals.ScrResY;
 
             XNAGame.Inst.GraphicsDevice.Clear(ClearOptions.Target, Color.CornflowerBlue, 0, 0);
             
@@ -265,7 +265,7 @@ public class GameLevel
                 // diving picture fills that gap; Y = -100 draws source rows 620 to 720.
                 if (m_camInfo.Viewport.Y < 0)
                 {
-                    Rectangle dstRect = new Rectangle(0, 720 + m_camInfo.Viewport.Y, 1280, -m_camInfo.Viewport.Y);
+                    Rectangle dstRect = new Rectangle(0, Globals.ScrResY + m_camInfo.Viewport.Y, Globals.ScrResX, -m_camInfo.Viewport.Y);
                     XNAGame.Inst.sb.Draw(texGirlDiving, new Vector2(0.0f, 0.0f), dstRect, Color.White, 0.0f, new Vector2(0.0f, 0.0f), 1.0f, SpriteEffects.None, 0.0f);
                 }
 
@@ -300,7 +300,7 @@ public class GameLevel
           int indexY = (cameraInfo.Viewport.Y - adjY) / RocksAbstractionManager.CLIP_SIZE;
 
           // Two extra texels each way cover the partial clips at both screen edges.
-          Rectangle adjSrc = new Rectangle(indexX, indexY, 1280 / RocksAbstractionManager.CLIP_SIZE + 2, 720 / RocksAbstractionManager.CLIP_SIZE + 2);
+          Rectangle adjSrc = new Rectangle(indexX, indexY, Globals.ScrResX / RocksAbstractionManager.CLIP_SIZE + 2, Globals.ScrResY / RocksAbstractionManager.CLIP_SIZE + 2);
 
 
           XNAGame.Inst.sb.Begin(SpriteSortMode.Immediate, BlendState.AlphaBlend);

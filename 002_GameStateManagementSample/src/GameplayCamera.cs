@@ -29,7 +29,7 @@ public class GameplayCamera : ICamera
     public void InitOffSet()
     {
         m_fixedXWhileDiving = m_levelDescription.level.DiveStartX - 140;
-        m_offSet = new Vector2(m_fixedXWhileDiving - (m_nageuse.Pos.X - 1280 / 2), -720 - (m_nageuse.Pos.Y - 720 / 2));
+        m_offSet = new Vector2(m_fixedXWhileDiving - (m_nageuse.Pos.X - Globals.ScrResX / 2), -Globals.ScrResY - (m_nageuse.Pos.Y - Globals.ScrResY / 2));
 
         m_isStillDiving = true;
     }
@@ -37,15 +37,15 @@ public class GameplayCamera : ICamera
     public CameraInfo getCameraInfo()
     {
         //cam sans decal
-        Vector2 camViewPortPosWithoutDecal = new Vector2(m_nageuse.Pos.X - 1280 / 2 + m_offSet.X, m_nageuse.Pos.Y - 720 / 2 + m_offSet.Y);
+        Vector2 camViewPortPosWithoutDecal = new Vector2(m_nageuse.Pos.X - Globals.ScrResX / 2 + m_offSet.X, m_nageuse.Pos.Y - Globals.ScrResY / 2 + m_offSet.Y);
 
         // The lead grows with swimmer speed along her heading: at speed 18 facing right (Rot 0) it
         // is a third of the screen width.
         float nageuseSpeed = m_nageuse.m_lastMove.Length();
         Vector2 decalPosSelonNageuse;
-        decalPosSelonNageuse.X = nageuseSpeed / 18f * 1280 / 3 * (float)Math.Cos(m_nageuse.Rot);
-        decalPosSelonNageuse.Y = nageuseSpeed / 18f * 720 / 3 * (float)Math.Sin(m_nageuse.Rot);
-        Vector2 camViewPortIdeal = new Vector2(m_nageuse.Pos.X - 1280 / 2 + decalPosSelonNageuse.X, m_nageuse.Pos.Y - 720 / 2 + decalPosSelonNageuse.Y);
+        decalPosSelonNageuse.X = nageuseSpeed / 18f * Globals.ScrResX / 3 * (float)Math.Cos(m_nageuse.Rot);
+        decalPosSelonNageuse.Y = nageuseSpeed / 18f * Globals.ScrResY / 3 * (float)Math.Sin(m_nageuse.Rot);
+        Vector2 camViewPortIdeal = new Vector2(m_nageuse.Pos.X - Globals.ScrResX / 2 + decalPosSelonNageuse.X, m_nageuse.Pos.Y - Globals.ScrResY / 2 + decalPosSelonNageuse.Y);
 
         // A tenth of the way to the ideal view, at most 5 pixels a frame.
         Vector2 pos = new Vector2(
@@ -60,16 +60,16 @@ public class GameplayCamera : ICamera
         }
         else
         {
-            pos.X = MathH.clamp(pos.X, 0, m_levelDescription.level.Width * 1280 - 1280);
-            pos.Y = MathH.clamp(pos.Y, 0, m_levelDescription.level.Depth * 720 - 720);
+            pos.X = MathH.clamp(pos.X, 0, m_levelDescription.level.Width * Globals.ScrResX - Globals.ScrResX);
+            pos.Y = MathH.clamp(pos.Y, 0, m_levelDescription.level.Depth * Globals.ScrResY - Globals.ScrResY);
         }
 
         // The offset is stored back from the clamped position so the next frame starts from where
         // the camera actually ended up.
-        m_offSet.X = pos.X - (m_nageuse.Pos.X - 1280 / 2);
-        m_offSet.Y = pos.Y - (m_nageuse.Pos.Y - 720 / 2);
+        m_offSet.X = pos.X - (m_nageuse.Pos.X - Globals.ScrResX / 2);
+        m_offSet.Y = pos.Y - (m_nageuse.Pos.Y - Globals.ScrResY / 2);
 
-        Rectangle viewPort = new Rectangle((int)pos.X, (int)pos.Y, 1280, 720);
+        Rectangle viewPort = new Rectangle((int)pos.X, (int)pos.Y, Globals.ScrResX, Globals.ScrResY);
         if (viewPort.Y >= 0)
         {
             m_isStillDiving = false;

@@ -342,7 +342,7 @@ public class Nageuse
         GameImage emptyBar = XNAGame.Inst.GameData.tilesets["char"]["AirBarEmpty"];
         // The air bar is drawn at half scale, with its right edge 100 px in from the 1280 px
         // screen edge and its top 50 px down.
-        Rectangle destRect = new Rectangle(1280 - (int)(100 + emptyBar.srcRect.Width * coef), 50, (int)(emptyBar.srcRect.Width * coef), (int)(emptyBar.srcRect.Height * coef));
+        Rectangle destRect = new Rectangle(Globals.ScrResX - (int)(100 + emptyBar.srcRect.Width * coef), 50, (int)(emptyBar.srcRect.Width * coef), (int)(emptyBar.srcRect.Height * coef));
 
         // The origin is the bottom of the source image, given in source pixels and hence divided
         // by the scale. Both bars anchor at the same bottom point.

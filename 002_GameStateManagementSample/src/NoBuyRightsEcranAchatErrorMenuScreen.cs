@@ -137,7 +137,7 @@ class NoBuyRightsEcranAchatErrorMenuScreen : MenuScreen
         XNAGame.Inst.GraphicsDevice.Clear(Color.Black);
 
         XNAGame.Inst.sb.Begin();
-        XNAGame.Inst.sb.Draw(XNAGame.Inst.GameData.texEcranAchat, new Rectangle(0, 0, 1280, 720), Color.White);
+        XNAGame.Inst.sb.Draw(XNAGame.Inst.GameData.texEcranAchat, new Rectangle(0, 0, Globals.ScrResX, Globals.ScrResY), Color.White);
         XNAGame.Inst.sb.End();
     }
 

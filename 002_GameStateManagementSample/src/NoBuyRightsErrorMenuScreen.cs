@@ -112,7 +112,7 @@ class NoBuyRightsErrorMenuScreen : MenuScreen
         XNAGame.Inst.GraphicsDevice.Clear(Color.Black);
         XNAGame.Inst.sb.Begin();
 
-        XNAGame.Inst.sb.Draw(XNAGame.Inst.GameData.texMainMenu, new Rectangle(0, 0, 1280, 720), Color.White);
+        XNAGame.Inst.sb.Draw(XNAGame.Inst.GameData.texMainMenu, new Rectangle(0, 0, Globals.ScrResX, Globals.ScrResY), Color.White);
 
         XNAGame.Inst.sb.End();
     }

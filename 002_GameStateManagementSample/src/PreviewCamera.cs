@@ -44,7 +44,7 @@ public class PreviewCamera : ICamera
     public CameraInfo getCameraInfo()
     {
         // The view is always 1280x720 at zoom 1.
-        return new CameraInfo(new Rectangle((int)topLeft.X, (int)topLeft.Y, 1280, 720), 1.0f);
+        return new CameraInfo(new Rectangle((int)topLeft.X, (int)topLeft.Y, Globals.ScrResX, Globals.ScrResY), 1.0f);
     }
 
 }

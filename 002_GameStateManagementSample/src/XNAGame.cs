@@ -59,8 +59,8 @@ public class XNAGame : Game
         graphics = new GraphicsDeviceManager(this);
         Components.Add(new GamerServicesComponent(this));
 
-        graphics.PreferredBackBufferWidth = 1280;
-        graphics.PreferredBackBufferHeight = 720;
+        graphics.PreferredBackBufferWidth = Globals.ScrResX;
+        graphics.PreferredBackBufferHeight = Globals.ScrResY;
 
       
         IsFixedTimeStep = true;

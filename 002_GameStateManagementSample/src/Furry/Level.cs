@@ -66,8 +66,8 @@ namespace Furry
                     {
                         // Sector index is shifted by one, e.g. X = 2600 gives 1 + 2 = 3; negative
                         // coordinates or points beyond Width and Depth throw out of range.
-                        int iSection = 1 + item.points[0].point.X / 1280;
-                        int jSection = 1 + item.points[0].point.Y / 720;
+                        int iSection = 1 + item.points[0].point.X / Globals.ScrResX;
+                        int jSection = 1 + item.points[0].point.Y / Globals.ScrResY;
 
                         // Each item is added to its own sector and the eight around it, so looking
                         // in one sector also finds items near its edges.
@@ -155,14 +155,14 @@ namespace Furry
             get
             {
                 // Level size in pixels, e.g. Width 2.5 gives 3200.
-                return (int)(Width * 1280);
+                return (int)(Width * Globals.ScrResX);
             }
         }
         public int Bottom
         {
             get
             {
-                return (int)(Depth * 720);
+                return (int)(Depth * Globals.ScrResY);
             }
         }
 

@@ -182,7 +182,7 @@ namespace GameStateManagement
                 // The background fills the whole 1280x720 screen. All four channels use
                 // TransitionAlpha, so with XNA 4's premultiplied AlphaBlend the image fades evenly
                 // during transitions.
-                XNAGame.Inst.sb.Draw(XNAGame.Inst.GameData.texMainMenu, new Rectangle(0, 0, 1280, 720), new Color((int)TransitionAlpha, (int)TransitionAlpha, (int)TransitionAlpha, (int)TransitionAlpha));
+                XNAGame.Inst.sb.Draw(XNAGame.Inst.GameData.texMainMenu, new Rectangle(0, 0, Globals.ScrResX, Globals.ScrResY), new Color((int)TransitionAlpha, (int)TransitionAlpha, (int)TransitionAlpha, (int)TransitionAlpha));
                 XNAGame.Inst.sb.End();
 
                 base.Draw(gameTime);

@@ -58,7 +58,7 @@ namespace GameStateManagement
 
             // The message is centred, on the gradient with a margin around it.
             Vector2 textSize = font.MeasureString(m_message);
-            Vector2 textPosition = (new Vector2(1280, 720) - textSize) / 2;
+            Vector2 textPosition = (new Vector2(Globals.ScrResX, Globals.ScrResY) - textSize) / 2;
             Rectangle backgroundRectangle = new Rectangle((int)textPosition.X - 32, (int)textPosition.Y - 16,
                                                           (int)textSize.X + 64, (int)textSize.Y + 32);
 

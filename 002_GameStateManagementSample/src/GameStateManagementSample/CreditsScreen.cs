@@ -45,7 +45,7 @@ namespace GameStateManagementSample
             // place of the usual menu drawing.
             XNAGame.Inst.GraphicsDevice.Clear(Color.Black);
             XNAGame.Inst.sb.Begin();
-            XNAGame.Inst.sb.Draw(XNAGame.Inst.GameData.texCredits, new Rectangle(0, 0, 1280, 720), Color.White);
+            XNAGame.Inst.sb.Draw(XNAGame.Inst.GameData.texCredits, new Rectangle(0, 0, Globals.ScrResX, Globals.ScrResY), Color.White);
             XNAGame.Inst.sb.End();
         }
 

@@ -235,7 +235,7 @@ namespace GameStateManagementSample
             // Full-screen 1280x720 backdrop drawn first so the bars and markers sit on top.
             XNAGame.Inst.sb.Draw(
                 XNAGame.Inst.CurrentLevel.texGirlDiving,
-                new Vector2(0, 0), new Rectangle(0,0, 1280, 720), Color.White, 0.0f, new Vector2(0, 0), 1.0f, SpriteEffects.None, 0f);
+                new Vector2(0, 0), new Rectangle(0,0, Globals.ScrResX, Globals.ScrResY), Color.White, 0.0f, new Vector2(0, 0), 1.0f, SpriteEffects.None, 0f);
 
             XNAGame.Inst.sb.Draw(
                 XNAGame.Inst.GameData.mainTex,

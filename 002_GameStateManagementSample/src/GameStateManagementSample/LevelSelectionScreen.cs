@@ -321,7 +321,7 @@ namespace GameStateManagementSample
                     // Offset is 1280 / 1.5^(SHIFT_LENGTH - remaining), which gives an ease-out.
                     // The first draw gives 853 px, and with 1 step left it is about 4 px. The new
                     // selection enters from the left while the old one leaves to the right.
-                    double pixelsShifted = 1280;
+                    double pixelsShifted = Globals.ScrResX;
 
                     for (int i = SHIFT_LENGTH; i > m_shiftStepsRemaining; i--)
                     {
@@ -329,13 +329,13 @@ namespace GameStateManagementSample
                     }
 
                     XNAGame.Inst.sb.Draw(m_texSelectedGirl, new Rectangle((int)-pixelsShifted, 0, Globals.ScrResX, Globals.ScrResY), Color.White);
-                    XNAGame.Inst.sb.Draw(m_texRightSideGirl, new Rectangle((int)(-pixelsShifted + 1280), 0, Globals.ScrResX, Globals.ScrResY), Color.White);
+                    XNAGame.Inst.sb.Draw(m_texRightSideGirl, new Rectangle((int)(-pixelsShifted + Globals.ScrResX), 0, Globals.ScrResX, Globals.ScrResY), Color.White);
                 }
                 else if (m_state == State.ShiftingRight)
                 {
                     // Mirror of ShiftingLeft. The new selection enters from the right and the old
                     // one leaves to the left.
-                    double pixelsShifted = 1280;
+                    double pixelsShifted = Globals.ScrResX;
 
                     for (int i = SHIFT_LENGTH; i > m_shiftStepsRemaining; i--)
                     {
@@ -343,7 +343,7 @@ namespace GameStateManagementSample
                     }
 
                     XNAGame.Inst.sb.Draw(m_texSelectedGirl, new Rectangle((int)pixelsShifted, 0, Globals.ScrResX, Globals.ScrResY), Color.White);
-                    XNAGame.Inst.sb.Draw(m_texLeftSideGirl, new Rectangle((int)(pixelsShifted - 1280), 0, Globals.ScrResX, Globals.ScrResY), Color.White);
+                    XNAGame.Inst.sb.Draw(m_texLeftSideGirl, new Rectangle((int)(pixelsShifted - Globals.ScrResX), 0, Globals.ScrResX, Globals.ScrResY), Color.White);
                 }
                 
                 // The total count is drawn beside the star icon placed at the top right.
