@@ -172,14 +172,14 @@ namespace Furry
             get
             {
                 // The level mask is one eighth of the level size in each axis.
-                return Right / 8;
+                return Right / RocksAbstractionManager.CLIP_SIZE;
             }
         }
         public int TexLevelMaskHeight
         {
             get
             {
-                return Bottom / 8;
+                return Bottom / RocksAbstractionManager.CLIP_SIZE;
             }
         }
 

@@ -24,13 +24,13 @@ namespace GameStateManagementSample
             float at_screen_top = viewport.Y;
             float at_screen_height = viewport.Height;
             
-            float yOffsetForNegativeShoulders = 0;
+            float offsetY = 0;
             
             // When the view starts above the water the drawing moves down by that amount and its
             // height shrinks to match.
             if (at_screen_top < 0)
             {
-                yOffsetForNegativeShoulders = -at_screen_top;
+                offsetY = -at_screen_top;
                 at_screen_height = at_screen_height + at_screen_top;
                 at_screen_top = 0;
                 
@@ -44,7 +44,7 @@ namespace GameStateManagementSample
             // Takes a one-pixel-wide column of the water image, one source row per Depth pixels
             // plus two spare rows.
             Rectangle repeat_rect = new Rectangle(giEau.srcRect.X + 1, giEau.srcRect.Y + base_y, 1, (int)(at_screen_height / level.Depth) + 2);
-            Vector2 dest_origin = new Vector2(MathH.clamp(0, -44444444, 0), yOffsetForNegativeShoulders);
+            Vector2 dest_origin = new Vector2(0, offsetY);
             // Stretches the column to the full 1280 width and each source row to Depth pixels
             // tall.
             Vector2 stretch = new Vector2(1280f, (level.Depth + 0.5f));
