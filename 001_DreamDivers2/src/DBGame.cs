@@ -3,9 +3,6 @@ using Microsoft.Xna.Framework;
 
 public class DBGame
 {
-    /// <summary>
-    /// levelCount is 10, so level 7 below needs 10 treasures.
-    /// </summary>
     public const int levelCount = 10;
     public const string dataFolder = @"C:\Data\Jeux\Dream Divers 2\LevelData";
     public const string imageFolder =  @"C:\Data\Jeux\Dream Divers 2\Images";
@@ -67,11 +64,11 @@ public class DBGame
             result[4].TreasureReq = 000;
             result[5].TreasureReq = 000;
             result[6].TreasureReq = 5;
-            result[7].TreasureReq = DBGame.levelCount;
+            result[7].TreasureReq = 10;
             result[8].TreasureReq = 15;
             result[9].TreasureReq = 9999;
 
-            result[DBGame.levelCount].TreasureReq = 9999;
+            result[10].TreasureReq = 9999;
             result[11].TreasureReq = 9999;
             result[12].TreasureReq = 9999;
             result[13].TreasureReq = 9999;
@@ -208,8 +205,8 @@ public class DBGame
                 result.Add(row.tilesetName, new Dictionary<string, GameImage>());
             // Drops the last four characters, e.g. "mine.png" becomes "mine". A name shorter than
             // four characters throws, and a duplicate name within one tileset throws from Add.
-            string nameWith0 = row.imageName.Substring(0, row.imageName.Length - 4);
-            result[row.tilesetName].Add(nameWith0, new GameImage(nameWith0, row.tilesetName, row.xOnTileset, row.yOnTileset, row.xRotCenter, row.yRotCenter, row.width, row.height));
+            string imageName = row.imageName.Substring(0, row.imageName.Length - 4);
+            result[row.tilesetName].Add(imageName, new GameImage(imageName, row.tilesetName, row.xOnTileset, row.yOnTileset, row.xRotCenter, row.yRotCenter, row.width, row.height));
         }
         return result;
     }

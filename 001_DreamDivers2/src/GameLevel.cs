@@ -93,8 +93,6 @@ public class GameLevel
             for (int y = 0; y < 512; y++)
             {
                 int index = x + y * 512;
-                int i = x / 4;
-                int j = y / 4;
                 m_MiniMapWorkingData[index] = m_MiniMapOriginalData[index];
             }
         }

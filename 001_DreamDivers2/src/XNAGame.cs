@@ -118,7 +118,7 @@ public class XNAGame : Game
         foreach (string pathAsset in preloadAssets)
         {
             // The result is discarded; only the caching side effect matters.
-            object obj = Content.Load<object>(pathAsset);
+            Content.Load<object>(pathAsset);
         }
 
         fxRocks = Content.Load<Effect>("fxRocks");
