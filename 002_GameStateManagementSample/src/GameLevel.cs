@@ -265,8 +265,8 @@ public class GameLevel
                 // diving picture fills that gap; Y = -100 draws source rows 620 to 720.
                 if (m_camInfo.Viewport.Y < 0)
                 {
-                    Rectangle dstRect = new Rectangle(0, Globals.ScrResY + m_camInfo.Viewport.Y, Globals.ScrResX, -m_camInfo.Viewport.Y);
-                    XNAGame.Inst.sb.Draw(texGirlDiving, new Vector2(0.0f, 0.0f), dstRect, Color.White, 0.0f, new Vector2(0.0f, 0.0f), 1.0f, SpriteEffects.None, 0.0f);
+                    Rectangle srcRect = new Rectangle(0, Globals.ScrResY + m_camInfo.Viewport.Y, Globals.ScrResX, -m_camInfo.Viewport.Y);
+                    XNAGame.Inst.sb.Draw(texGirlDiving, new Vector2(0.0f, 0.0f), srcRect, Color.White, 0.0f, new Vector2(0.0f, 0.0f), 1.0f, SpriteEffects.None, 0.0f);
                 }
 
             }
