@@ -346,9 +346,9 @@ public class Nageuse
 
         // The origin is the bottom of the source image, given in source pixels and hence divided
         // by the scale. Both bars anchor at the same bottom point.
-        Vector2 pos = new Vector2(0, destRect.Height / coef);
-        Vector2 otherpos = new Vector2(destRect.X, destRect.Bottom);
-        XNAGame.Inst.sb.Draw(XNAGame.Inst.GameData.mainTex, otherpos, emptyBar.srcRect, Color.White, 0, pos, coef, SpriteEffects.None, 0);
+        Vector2 rotCenter = new Vector2(0, destRect.Height / coef);
+        Vector2 pos = new Vector2(destRect.X, destRect.Bottom);
+        XNAGame.Inst.sb.Draw(XNAGame.Inst.GameData.mainTex, pos, emptyBar.srcRect, Color.White, 0, rotCenter, coef, SpriteEffects.None, 0);
 
         if (m_speed > 0)
         {
@@ -362,12 +362,12 @@ public class Nageuse
 
             GameImage fullBar = XNAGame.Inst.GameData.tilesets["char"]["AirBarFull"];
             int barHeight = (int)(fullBar.srcRect.Height * (pourcentValeurMax));
-            pos = new Vector2(0, barHeight);
+            rotCenter = new Vector2(0, barHeight);
             // Takes the bottom barHeight rows of the full image, so the bar fills from the bottom
             // up.
             Rectangle rect = new Rectangle(fullBar.srcRect.Left, fullBar.srcRect.Bottom - barHeight, fullBar.srcRect.Width, barHeight);
 
-            XNAGame.Inst.sb.Draw(XNAGame.Inst.GameData.mainTex, otherpos, rect, Color.White, 0, pos, coef, SpriteEffects.None, 0);
+            XNAGame.Inst.sb.Draw(XNAGame.Inst.GameData.mainTex, pos, rect, Color.White, 0, rotCenter, coef, SpriteEffects.None, 0);
         }
     }
 }
