@@ -32,13 +32,13 @@ public class PreviewCamera : ICamera
 
         // The clamp makes Y land exactly on -720, which lets isDone's exact float comparison
         // succeed.
-        if (topLeft.Y < -720f)
-            topLeft.Y = -720f;
+        if (topLeft.Y < -Globals.ScrResY)
+            topLeft.Y = -Globals.ScrResY;
     }
 
     public bool isDone()
     {
-        return topLeft.Y == -720f;
+        return topLeft.Y == -Globals.ScrResY;
     }
 
     public CameraInfo getCameraInfo()

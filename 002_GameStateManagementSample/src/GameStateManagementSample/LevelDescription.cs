@@ -47,7 +47,7 @@ namespace GameStateManagementSample
             Vector2 dest_origin = new Vector2(0, offsetY);
             // Stretches the column to the full 1280 width and each source row to Depth pixels
             // tall.
-            Vector2 stretch = new Vector2(1280f, (level.Depth + 0.5f));
+            Vector2 stretch = new Vector2(Globals.ScrResX, (level.Depth + 0.5f));
             XNAGame.Inst.sb.Draw(
                 XNAGame.Inst.GameData.mainTex,
                 dest_origin, repeat_rect, Color.White, 0.0f, new Vector2(0, 0), stretch, SpriteEffects.None, 0f);
